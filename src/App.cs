@@ -11,6 +11,22 @@ namespace WPFExcelReport
 		{
 		}
 		#endregion
+		/// <summary>
+		/// Starts the screen in a window, on the database that the setting INTEXDB names.
+		/// </summary>
+		[STAThread]
+		public static void Main()
+		{
+			App app = new App();
+			LANDEVIO doc = new LANDEVIO();
+			System.Collections.Generic.Dictionary < string, object > dicParamater = new System.Collections.Generic.Dictionary < string, object > ();
+			dicParamater["OracleDB"] = null;
+			dicParamater["proxy"] = new IntexReptServBLClient(IntexReptServBLClient.ConnectionString);
+			dicParamater["USERRIGHT"] = new DataTable();
+			dicParamater["User"] = Environment.UserName;
+			doc.SetUp(dicParamater);
+			app.Run(new Window { Title = doc.Name, Content = doc });
+		}
 	}
 	public partial class LANDEVIO : ReflectionStudio.Components.UserControls.DocumentBase {
 		public System.Data.OracleClient.OracleConnection OracleDB;
@@ -552,7 +568,7 @@ namespace WPFExcelReport
 								dsx = this.m_Data.Convert2FDECKB(dr);
 								foreach (System.Data.DataRow drxx in dsx.Tables[0].Rows) {
 									this.m_Data.INTEXDBC.SaveFDECK(drxx, "50.24");
-									txtMessage.Text = drxx["FDAUFKRS"].ToString() + drxx["FDAUFLFD"].ToString() + drxx["FDAUFLFD"].ToString() + "已经插入新的原料需求!";
+									txtMessage.Text = drxx["FDAUFKRS"].ToString() + drxx["FDAUFLFD"].ToString() + drxx["FDAUFPOS"].ToString() + "已经插入新的原料需求!";
 								}
 								break;
 						}
