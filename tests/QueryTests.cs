@@ -17,8 +17,8 @@ namespace WPFExcelReport.Tests {
 			Db.Put(m_Data, "FSSTUELI", "00", Db.Art("2002"), "V1", "", "", "1", "M", "T", Db.Art("BW4X002"));
 		}
 
-		private static string[] Arts(DataTable tb) {
-			return tb.Rows.Cast<DataRow>().Select(dr => dr[tb.TableName == "ABPOS" ? "ABPART" : "FSART"].ToString().Trim()).OrderBy(s => s).ToArray();
+		private static string[] Arts(DataTable tb, string column = "FSART") {
+			return tb.Rows.Cast<DataRow>().Select(dr => dr[column].ToString().Trim()).OrderBy(s => s).ToArray();
 		}
 
 		private DataRow Header(string art) {
@@ -52,10 +52,10 @@ namespace WPFExcelReport.Tests {
 
 			DataSet dsx = m_Data.GetData(header);
 			Assert.Equal(new[] { MAT }, dsx.Tables["FSSTUELI"].Rows.Cast<DataRow>().Select(dr => dr["FSSMART"].ToString()));
-			Assert.Equal(new[] { "2001" }, Arts(dsx.Tables["ABPOS"]));
+			Assert.Equal(new[] { "2001" }, Arts(dsx.Tables["ABPOS"], "ABPART"));
 
 			dsx = m_Data.GetABData(header, "BW4X001          ");
-			Assert.Equal(new[] { "2001" }, Arts(dsx.Tables["ABPOS"]));
+			Assert.Equal(new[] { "2001" }, Arts(dsx.Tables["ABPOS"], "ABPART"));
 			Assert.Equal(new[] { "BW4X001" }, Arts(dsx.Tables["FSSTAMM"]));
 		}
 
