@@ -371,35 +371,35 @@ namespace WPFExcelReport
 		private void btnAppend_Click(object sender, System.Windows.RoutedEventArgs e) {
 			try {
 				this.txtMessage.Text = "";
-				System.Data.DataTable dwx = null;
+				System.Data.DataTable dtx = null;
 				// Created on first append as an empty copy of the FSSTUELI schema. Changing the
 				// header row clears it, so pending lines never carry over to another header.
 				if (!this.SetProd.Tables.Contains("FSSTUELI_EXT")) {
-					dwx = this.SetProd.FSSTUELI.Clone();
-					dwx.TableName = "FSSTUELI_EXT";
-					this.SetProd.Merge(dwx);
+					dtx = this.SetProd.FSSTUELI.Clone();
+					dtx.TableName = "FSSTUELI_EXT";
+					this.SetProd.Merge(dtx);
 				}
-				dwx = this.SetProd.Tables["FSSTUELI_EXT"];
-				string strx = this.dwFSSTAMM["FSART"].ToString();
-				string strx1 = this.dwFSSTAMM["FSVAR"].ToString();
+				dtx = this.SetProd.Tables["FSSTUELI_EXT"];
+				string strFSSART = this.dwFSSTAMM["FSART"].ToString();
+				string strFSSVAR = this.dwFSSTAMM["FSVAR"].ToString();
 				// Colour is padded to 10 characters and size to 7. The same padded strings feed
 				// both the duplicate filter and the new row, so the two always agree.
 				string strFSSFARBE = Helpers.Helper.Left(cbFFARBE.Text + "                  ", 10);
 				string strFSSGROE = Helpers.Helper.Left(cbFSIZE.Text + "                  ", 7);
-				string strFSSART = this.dwSFSSTAMM["FSART"].ToString();
-				string strFSSVAR = this.dwSFSSTAMM["FSVAR"].ToString();
+				string strFSSMART = this.dwSFSSTAMM["FSART"].ToString();
+				string strFSSMVAR = this.dwSFSSTAMM["FSVAR"].ToString();
 				string strFSSMFARBE = Helpers.Helper.Left(cbSFFARBE.Text + "                  ", 10);
 				string strFSSMGROE = Helpers.Helper.Left(cbSFSIZE.Text + "                  ", 7);
-				string strWhere = "FSSART='" + strx + "' and FSSVAR='" + strx1 + "' and FSSFARBE='" + strFSSFARBE + "' and FSSGROE='" + strFSSGROE + "' " +
-								  "and FSSMART='" + strFSSART + "' and FSSMVAR='" + strFSSVAR + "' and FSSMFARBE='" + strFSSMFARBE + "' and FSSMGROE='" + strFSSMGROE + "'";
-				System.Data.DataRow[] drs = dwx.Select(strWhere);
+				string strWhere = "FSSART='" + strFSSART + "' and FSSVAR='" + strFSSVAR + "' and FSSFARBE='" + strFSSFARBE + "' and FSSGROE='" + strFSSGROE + "' " +
+								  "and FSSMART='" + strFSSMART + "' and FSSMVAR='" + strFSSMVAR + "' and FSSMFARBE='" + strFSSMFARBE + "' and FSSMGROE='" + strFSSMGROE + "'";
+				System.Data.DataRow[] drs = dtx.Select(strWhere);
 				// A line with the same header and component key is not added again, and nothing is
 				// saved.
 				if (drs.Length > 0) {
 					System.Windows.MessageBox.Show("子物料已经添加");
 					return;
 				}
-				System.Data.DataRow FSSTUELI_EXT = dwx.NewRow();
+				System.Data.DataRow FSSTUELI_EXT = dtx.NewRow();
 				FSSTUELI_EXT["FSSAEND"] = (m_Data.date);
 				FSSTUELI_EXT["FSSNEUD"] = (m_Data.date);
 				FSSTUELI_EXT["FSSART"] = dwFSSTAMM["FSART"];
@@ -433,25 +433,25 @@ namespace WPFExcelReport
 				// Waste percent is stored ×100, so 3 becomes 300. The requirement step multiplies
 				// it back by 0.0001, which gives 0.03.
 				FSSTUELI_EXT["FSSVERL"] = Convert.ToDecimal(txtSWASTAGE.Text.ToString()) * 100;
-				string ssssswwww = cbSMEEH.Text.Trim();
+				string strFSSVBME = cbSMEEH.Text.Trim();
 				// Pads or cuts the unit to three characters.
-				FSSTUELI_EXT["FSSVBME"] = Helpers.Helper.Left(ssssswwww + "    ", 3);
+				FSSTUELI_EXT["FSSVBME"] = Helpers.Helper.Left(strFSSVBME + "    ", 3);
 				// This parses to 1000000, which the requirement step multiplies by 0.000001, so
 				// the factor applies as exactly 1.
 				FSSTUELI_EXT["FSSVBFKT"] = "000001000000";
 				// Unit group is 2 for "M", 4 for "KG" and 1 otherwise. The comparison is on
 				// trimmed text and is case-sensitive.
 				FSSTUELI_EXT["FSSVBGRP"] = "1";
-				if (ssssswwww == "M") {
+				if (strFSSVBME == "M") {
 					FSSTUELI_EXT["FSSVBGRP"] = "2";
 				}
-				if (ssssswwww == "KG") {
+				if (strFSSVBME == "KG") {
 					FSSTUELI_EXT["FSSVBGRP"] = "4";
 				}
 				// The row is accepted into the pending table before conversion and saving. It
 				// stays there even if a save below throws.
-				dwx.Rows.Add(FSSTUELI_EXT);
-				dwx.AcceptChanges();
+				dtx.Rows.Add(FSSTUELI_EXT);
+				dtx.AcceptChanges();
 				System.Data.DataSet res = m_Data.Convert2FSSTUELI(FSSTUELI_EXT);
 				// Every converted row is saved, and the message shows only the last one.
 				foreach (System.Data.DataRow dr in res.Tables[0].Rows) {
