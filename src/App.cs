@@ -94,7 +94,7 @@ namespace WPFExcelReport
 		private System.Data.DataRow dwFSSTAMM {
 			get {
 				if (this.vwFSSTAMM.View == null) return null;
-				else if ( (System.Data.DataRowView) this.vwFSSTAMM.View.CurrentItem == null) return null;
+				else if (this.vwFSSTAMM.View.CurrentItem == null) return null;
 				else return ((System.Data.DataRowView) this.vwFSSTAMM.View.CurrentItem).Row;
 			}
 		}
@@ -106,7 +106,7 @@ namespace WPFExcelReport
 		private System.Data.DataRow dwSFSGROE {
 			get {
 				if (this.vwSFSGROE.View == null) return null;
-				else if ( (System.Data.DataRowView) this.vwSFSGROE.View.CurrentItem == null) return null;
+				else if (this.vwSFSGROE.View.CurrentItem == null) return null;
 				else return ((System.Data.DataRowView) this.vwSFSGROE.View.CurrentItem).Row;
 			}
 		}
@@ -118,7 +118,7 @@ namespace WPFExcelReport
 		private System.Data.DataRow dwSFSFARBEN {
 			get {
 				if (this.vwSFSFARBEN.View == null) return null;
-				else if ( (System.Data.DataRowView) this.vwSFSFARBEN.View.CurrentItem == null) return null;
+				else if (this.vwSFSFARBEN.View.CurrentItem == null) return null;
 				else return ((System.Data.DataRowView) this.vwSFSFARBEN.View.CurrentItem).Row;
 			}
 		}
@@ -130,7 +130,7 @@ namespace WPFExcelReport
 		private System.Data.DataRow dwSFSSTAMM {
 			get {
 				if (this.vwSFSSTAMM.View == null) return null;
-				else if ( (System.Data.DataRowView) this.vwSFSSTAMM.View.CurrentItem == null) return null;
+				else if (this.vwSFSSTAMM.View.CurrentItem == null) return null;
 				else return ((System.Data.DataRowView) this.vwSFSSTAMM.View.CurrentItem).Row;
 			}
 		}
@@ -142,7 +142,7 @@ namespace WPFExcelReport
 		private System.Data.DataRow dwABPOS {
 			get {
 				if (this.vwABPOS.View == null) return null;
-				else if ( (System.Data.DataRowView) this.vwABPOS.View.CurrentItem == null) return null;
+				else if (this.vwABPOS.View.CurrentItem == null) return null;
 				else return ((System.Data.DataRowView) this.vwABPOS.View.CurrentItem).Row;
 			}
 		}
@@ -154,7 +154,7 @@ namespace WPFExcelReport
 		private System.Data.DataRow dwFDECKMAT {
 			get {
 				if (this.vwFDECKMAT.View == null) return null;
-				else if ( (System.Data.DataRowView) this.vwFDECKMAT.View.CurrentItem == null) return null;
+				else if (this.vwFDECKMAT.View.CurrentItem == null) return null;
 				else return ((System.Data.DataRowView) this.vwFDECKMAT.View.CurrentItem).Row;
 			}
 		}
@@ -166,14 +166,14 @@ namespace WPFExcelReport
 		private System.Data.DataRow dwWDECKMAT {
 			get {
 				if (this.vwWDECKMAT.View == null) return null;
-				else if ( (System.Data.DataRowView) this.vwWDECKMAT.View.CurrentItem == null) return null;
+				else if (this.vwWDECKMAT.View.CurrentItem == null) return null;
 				else return ((System.Data.DataRowView) this.vwWDECKMAT.View.CurrentItem).Row;
 			}
 		}
 		private System.Data.DataRow dwEKPOS {
 			get {
 				if (this.vwEKPOS.View == null) return null;
-				else if ( (System.Data.DataRowView) this.vwEKPOS.View.CurrentItem == null) return null;
+				else if (this.vwEKPOS.View.CurrentItem == null) return null;
 				else return ((System.Data.DataRowView) this.vwEKPOS.View.CurrentItem).Row;
 			}
 		}
@@ -185,7 +185,7 @@ namespace WPFExcelReport
 		private System.Data.DataRow dwABKOPF {
 			get {
 				if (this.vwABKOPF.View == null) return null;
-				else if ( (System.Data.DataRowView) this.vwABKOPF.View.CurrentItem == null) return null;
+				else if (this.vwABKOPF.View.CurrentItem == null) return null;
 				else return ((System.Data.DataRowView) this.vwABKOPF.View.CurrentItem).Row;
 			}
 		}
@@ -197,7 +197,7 @@ namespace WPFExcelReport
 		private System.Data.DataRow dwLIEFDAT {
 			get {
 				if (this.vwLIEFDAT.View == null) return null;
-				else if ( (System.Data.DataRowView) this.vwLIEFDAT.View.CurrentItem == null) return null;
+				else if (this.vwLIEFDAT.View.CurrentItem == null) return null;
 				else return ((System.Data.DataRowView) this.vwLIEFDAT.View.CurrentItem).Row;
 			}
 		}
@@ -210,7 +210,7 @@ namespace WPFExcelReport
 			get {
 				// Pads the material code and keeps the first 20 characters, matching the
 				// fixed-width key.
-				return this.m_Data.Left(this.txtMAT.Text.ToString() + "                      ", 20);
+				return this.m_Data.Left(this.txtMAT.Text + "                      ", 20);
 			}
 		}
 		private string user = "";
@@ -247,7 +247,7 @@ namespace WPFExcelReport
 				if (this.dwFSSTAMM == null) return;
 				// Compared by reference, so re-selecting the same row does not reload. LastRow is
 				// set before loading, so a failed load is not retried for that row.
-				if ((object) this.LastRow == (object) this.dwFSSTAMM) return;
+				if (this.LastRow == this.dwFSSTAMM) return;
 				this.LastRow = this.dwFSSTAMM;
 				System.Data.DataSet dsx;
 				// With the checkbox ticked, only production data is reloaded. SetMaster and the
@@ -400,14 +400,14 @@ namespace WPFExcelReport
 					return;
 				}
 				System.Data.DataRow FSSTUELI_EXT = dtx.NewRow();
-				FSSTUELI_EXT["FSSAEND"] = (m_Data.date);
-				FSSTUELI_EXT["FSSNEUD"] = (m_Data.date);
+				FSSTUELI_EXT["FSSAEND"] = m_Data.date;
+				FSSTUELI_EXT["FSSNEUD"] = m_Data.date;
 				FSSTUELI_EXT["FSSART"] = dwFSSTAMM["FSART"];
 				// Positions are compared as Int64, so "10" outranks "9", which a string comparison
 				// would not. The larger of the stored BOM value and the session's pending value is
 				// used.
-				string FSSPOS = WPFExcelReport.Helpers.Helper.GetMaxRowNum(SetMaster.FSSTUELI, "FSSART", dwFSSTAMM["FSART"].ToString(), "FSSPOS");
-				string posx = WPFExcelReport.Helpers.Helper.GetMaxRowNum(SetProd.Tables["FSSTUELI_EXT"], "FSSART", dwFSSTAMM["FSART"].ToString(), "FSSPOS");
+				string FSSPOS = Helpers.Helper.GetMaxRowNum(SetMaster.FSSTUELI, "FSSART", dwFSSTAMM["FSART"].ToString(), "FSSPOS");
+				string posx = Helpers.Helper.GetMaxRowNum(SetProd.Tables["FSSTUELI_EXT"], "FSSART", dwFSSTAMM["FSART"].ToString(), "FSSPOS");
 				if (Convert.ToInt64(posx) > Convert.ToInt64(FSSPOS)) {
 					FSSPOS = posx;
 				}
@@ -418,7 +418,7 @@ namespace WPFExcelReport
 				// Material kind is "F" only when the type box reads "面料" and "T" otherwise. The
 				// requirement step branches on this letter.
 				FSSTUELI_EXT["FSSMATKZ"] = "T";
-				if (cbWTYE.Text.ToString().Trim() == "面料") {
+				if (cbWTYE.Text.Trim() == "面料") {
 					FSSTUELI_EXT["FSSMATKZ"] = "F";
 				}
 				FSSTUELI_EXT["FSSMART"] = dwSFSSTAMM["FSART"];
@@ -429,10 +429,10 @@ namespace WPFExcelReport
 				// Quantity is stored ×1000, so 2.5 becomes 2500. Empty or non-numeric text makes
 				// Convert.ToDecimal throw before the row is added, and the outer catch only logs
 				// it.
-				FSSTUELI_EXT["FSSVERBR"] = Convert.ToDecimal(txtSQTY.Text.ToString()) * 1000;
+				FSSTUELI_EXT["FSSVERBR"] = Convert.ToDecimal(txtSQTY.Text) * 1000;
 				// Waste percent is stored ×100, so 3 becomes 300. The requirement step multiplies
 				// it back by 0.0001, which gives 0.03.
-				FSSTUELI_EXT["FSSVERL"] = Convert.ToDecimal(txtSWASTAGE.Text.ToString()) * 100;
+				FSSTUELI_EXT["FSSVERL"] = Convert.ToDecimal(txtSWASTAGE.Text) * 100;
 				string strFSSVBME = cbSMEEH.Text.Trim();
 				// Pads or cuts the unit to three characters.
 				FSSTUELI_EXT["FSSVBME"] = Helpers.Helper.Left(strFSSVBME + "    ", 3);
@@ -490,8 +490,7 @@ namespace WPFExcelReport
 				System.Data.DataRow FSSTUELI_EXT = dt1.NewRow();
 				// Selects the order lines that share the current line's ABPAUFKRS and ABPAUFLFD.
 				// Each one supplies the colour and size to match against.
-				System.Data.EnumerableRowCollection<System.Data.DataRow> rows = System.Data.DataTableExtensions.AsEnumerable(SetProd.ABPOS).Cast < System.Data.DataRow >
-					()
+				System.Data.EnumerableRowCollection<System.Data.DataRow> rows = SetProd.ABPOS.AsEnumerable()
 						.Where(row => row["ABPAUFKRS"].ToString() == this.dwABPOS["ABPAUFKRS"].ToString () &&
 						row["ABPAUFLFD"].ToString() == this.dwABPOS["ABPAUFLFD"].ToString());
 				foreach (System.Data.DataRow dr in rows) {
