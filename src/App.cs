@@ -54,12 +54,9 @@ namespace WPFExcelReport
 		}
 		private bool IsExist {
 			get {
-				bool?e = this.ChkExists.IsChecked;
 				// Returns true only for a ticked box. The indeterminate state (null) counts as
 				// unticked.
-				if (e.GetValueOrDefault() && e.HasValue) {
-					return true;
-				} else return false;
+				return this.ChkExists.IsChecked == true;
 			}
 		}
 		private System.Windows.Data.CollectionViewSource vwABPOS_MAT {
@@ -283,9 +280,8 @@ namespace WPFExcelReport
 			try {
 				System.Data.DataRow dwx = null;
 				string strx = "T";
-				string Treated = (this.cbWTYE.Text);
 				// Text other than the two listed types leaves dwx null and strx at "T".
-				switch (Treated) {
+				switch (this.cbWTYE.Text) {
 					case "面料":
 						dwx = this.SetProd.WASTAMM.NewRow();
 						dwx["WAMANDANT"] = "00";
@@ -314,8 +310,6 @@ namespace WPFExcelReport
 			}
 		}
 		private void btnPrint_Click(object sender, System.EventArgs e) {
-			System.Data.DataSet dsx = new System.Data.DataSet();
-			if (dsx == null) return;
 			this.m_DataX = new LANDEVIOData(this.dicParamater);
 			this.m_DataX.OracleDB = this.OracleDB;
 			this.m_DataX.proxy = this.proxy;
@@ -553,10 +547,9 @@ namespace WPFExcelReport
 						if (strFSSGROE.Trim() != "" && strFSSGROE.Trim() != "*" && strFSSGROE.Trim() != cADGROE.Trim()) {
 							continue;
 						}
-						string Treated = (FSSMATKZ);
 						// "F" lines become WDECK rows and "T" lines become FDECK rows. Any other
 						// code writes nothing.
-						switch (Treated) {
+						switch (FSSMATKZ) {
 							case "F":
 								dsx = this.m_Data.Convert2WDECK(dr);
 								foreach (System.Data.DataRow drxx in dsx.Tables[0].Rows) {
